@@ -1,0 +1,30 @@
+using System;
+using UnityEngine;
+
+public static class CardGenerator
+{
+    /// <summary>
+    /// Picks num random undrawn cards and marks them drawn. Jokers are skipped unless the game is
+    /// Joker Wild.
+    /// </summary>
+    public static PlayingCard[] GetCards(Deck d, int num, GameType game)
+    {
+    	PlayingCard[] rr = new PlayingCard[num];
+       
+        for (int k = 0; k < num; k++)
+        {
+            // The range 0..53 covers all 54 deck slots.
+            PlayingCard pc = d.Cards[UnityEngine.Random.Range(0, 54)];
+            if (pc.IsDrawn || (pc.Value == NominalValue.Joker && game != GameType.JokerWildPoker))
+            {
+                // Retrying the same slot means the loop never ends if fewer than num eligible
+                // cards are left.
+                k--;
+                continue;
+            }
+            pc.IsDrawn = true;
+             rr[k] = pc;
+        }
+        return rr;
+    }
+}

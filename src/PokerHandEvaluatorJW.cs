@@ -1,0 +1,193 @@
+using System.Collections.Generic;
+using System.Linq;
+
+/// <summary>
+/// Support joker wild card
+/// </summary>
+public class PokerHandEvaluatorJW {
+
+    /// <summary>
+    /// Jokers are left out of value grouping; callers add the joker count back on their own.
+    /// </summary>
+    private IEnumerable<IGrouping<NominalValue, PlayingCard>> GroupByNominalValue (IEnumerable<PlayingCard> cards) {
+        return cards.Where (card => card.Value != NominalValue.Joker).GroupBy (card => card.Value);
+    }
+
+    /// <summary>
+    /// Keeps only cards at or above King by enum order; a joker also passes if its value sorts
+    /// higher.
+    /// </summary>
+    private IEnumerable<IGrouping<NominalValue, PlayingCard>> GroupByNominalValueKingPairs (IEnumerable<PlayingCard> cards) {
+        return cards.Where (card => card.Value.CompareTo (NominalValue.King) >= 0).GroupBy (card => card.Value);
+    }
+
+    private int CountWild (IEnumerable<PlayingCard> cards) {
+        return cards.Where (c => c.Value == NominalValue.Joker).Count ();
+    }
+
+    private IEnumerable<IGrouping<NominalValue, PlayingCard>> Pairs (IEnumerable<PlayingCard> cards) {
+        return GroupByNominalValue (cards).Where (group => group.Count () == 2);
+    }
+
+    private IEnumerable<IGrouping<NominalValue, PlayingCard>> KingPairs (IEnumerable<PlayingCard> cards) {
+        return GroupByNominalValueKingPairs (cards).Where (group => group.Count () == 2);
+    }
+
+    private IEnumerable<IGrouping<NominalValue, PlayingCard>> Triplets (IEnumerable<PlayingCard> cards) {
+        return GroupByNominalValue (cards).Where (group => group.Count () == 3);
+    }
+
+    private IEnumerable<IGrouping<Suits, PlayingCard>> Suits (IEnumerable<PlayingCard> cards) {
+        return cards.Where (card => card.Value != NominalValue.Joker).GroupBy (card => card.Suit);
+    }
+
+    #region HAND_IDENTIFIERS
+    /// <summary>
+    /// A pair pays only for a single qualifying high pair, and no triplet may be present.
+    /// </summary>
+    public bool IsPair (IEnumerable<PlayingCard> cards) {
+        return KingPairs (cards).Count () == 1 && !Triplets (cards).Any ();
+    }
+
+    /// <summary>
+    /// Two natural pairs only; a joker is not used to make up a second pair.
+    /// </summary>
+    public bool IsTwoPair (IEnumerable<PlayingCard> cards) {
+        return Pairs (cards).Count () == 2;
+    }
+
+    /// <summary>
+    /// With one joker, one natural pair makes three; with two jokers, any card does.
+    /// </summary>
+    public bool IsThreeOfKind (IEnumerable<PlayingCard> cards) {
+        if (CountWild (cards) > 0) {
+            if (CountWild (cards) == 1)
+                return Pairs (cards).Count () == 1;
+            else if (CountWild (cards) == 2)
+                return true;
+        }
+
+        // Excluding pairs keeps a full house from counting as three of a kind.
+        return Triplets (cards).Count () == 1 && !Pairs (cards).Any ();
+    }
+
+    /// <summary>
+    /// One joker plus a triplet, or two jokers plus a pair, makes four; three or more jokers fall
+    /// through to the natural check.
+    /// </summary>
+    public bool IsFourOfKind (IEnumerable<PlayingCard> cards) {
+        if (CountWild (cards) > 0) {
+            if (CountWild (cards) == 1)
+                return Triplets (cards).Count () == 1;
+            else if (CountWild (cards) == 2)
+                return Pairs (cards).Count () == 1;
+        }
+
+        return GroupByNominalValue (cards).Any (group => group.Count () >= 4);
+    }
+
+    /// <summary>
+    /// Without a joker this always returns false.
+    /// </summary>
+    public bool IsFifeOfKind (IEnumerable<PlayingCard> cards) {
+        if (CountWild (cards) > 0) {
+            if (CountWild (cards) == 1)
+                return GroupByNominalValue (cards).Any (group => group.Count () >= 4);
+            else if (CountWild (cards) == 2)
+                return Triplets (cards).Count () == 1;
+        }
+
+        return false;
+    }
+
+    public bool IsFlush (IEnumerable<PlayingCard> cards) {
+        // Each joker is added to every suit's count, so three spades plus two jokers is a flush.
+        return this.Suits (cards).Any (suit => suit.Count () + CountWild (cards) >= 5);
+    }
+
+    public bool IsFullHouse (IEnumerable<PlayingCard> cards) {
+        // One joker with two natural pairs completes a full house.
+        if (CountWild (cards) == 1)
+            return Pairs (cards).Count () == 2; // Finds pair + another pair
+        else
+            return Pairs (cards).Any () && Triplets (cards).Any ();
+    }
+
+    public bool IsStraight (IEnumerable<PlayingCard> cards) {
+        IEnumerable<IGrouping<NominalValue, PlayingCard>> groupByNominalValueSorted = GroupByNominalValue (cards);
+        var orderedEnumerable = groupByNominalValueSorted.OrderBy (group => (int) group.Key);
+        List<PlayingCard> foldMe = new List<PlayingCard> ();
+        foreach (IGrouping<NominalValue, PlayingCard> grouping in orderedEnumerable) {
+            foldMe.Add (grouping.First ());
+        }
+
+        // Needs 5 - jokers distinct natural values; with four jokers any single card makes a
+        // straight.
+        if (CountWild (cards) > 0) {
+            if (groupByNominalValueSorted.Count () < 5 - CountWild (cards))
+                return false;
+            else if (CountWild (cards) == 4)
+                return true;
+            else {
+                int[] foldMeComparable = new int[foldMe.Count];
+                for (int i = 0; i < foldMe.Count; i++) {
+                    foldMeComparable [i] = (int) foldMe [i].Value;
+                }
+                System.Array.Sort (foldMeComparable);
+                // Sorted gaps between distinct values; gaps wider than one must be covered by
+                // jokers.
+                int[] foldMeComparableDiff = new int[foldMeComparable.Length - 1];
+                for (int i = 0; i < foldMeComparable.Length - 1; i++) {
+                    foldMeComparableDiff [i] = foldMeComparable [i + 1] - foldMeComparable [i];
+                }
+                // Allows a single gap no wider than jokers + 1; for example, 9,J,Q,K with one
+                // joker gives gaps 2,1,1.
+                return foldMeComparableDiff.Max () <= CountWild (cards) + 1 && foldMeComparableDiff.Where (d => d > 1).Count () <= 1;
+            }
+        }
+
+        // Without jokers, five distinct consecutive values are needed.
+        if (foldMe.Count == 5)
+            return (int) foldMe [0].Value + 1 == (int) foldMe [1].Value 
+            && (int) foldMe [1].Value + 1 == (int) foldMe [2].Value 
+            && (int) foldMe [2].Value + 1 == (int) foldMe [3].Value 
+            && (int) foldMe [3].Value + 1 == (int) foldMe [4].Value;
+
+        return false;
+    }
+
+    public bool IsStraightFlush (IEnumerable<PlayingCard> cards) {
+        return IsFlush (cards) && IsStraight (cards);
+    }
+
+    /// <summary>
+    /// Sum and minimum limits keep the natural cards in the royal range. Zero or three or more
+    /// jokers never qualify here.
+    /// </summary>
+    public bool IsWildRoyalFlush (IEnumerable<PlayingCard> cards) {
+        bool isWildRoyalFlush = false;
+
+        if (CountWild (cards) > 0) {
+            isWildRoyalFlush = this.IsStraightFlush (cards);
+            IEnumerable<PlayingCard> nonWild = cards.Where (card => card.Value != NominalValue.Joker);
+
+            if (CountWild (cards) == 1)
+                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 38 && (int) nonWild.Min (v => v.Value) >= 8;
+            else if (CountWild (cards) == 2)
+                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 27 && (int) nonWild.Min (v => v.Value) >= 8;
+        }
+
+        return isWildRoyalFlush;
+    }
+
+    /// <summary>
+    /// A natural royal flush is a straight flush with an ace high and no jokers.
+    /// </summary>
+    public bool IsNaturalRoyalFlush (IEnumerable<PlayingCard> cards) {
+        if (this.IsStraightFlush (cards) && cards.Max (card => card.Value) == NominalValue.Ace && CountWild (cards) == 0)
+            return true;
+        else
+            return false;
+    }
+    #endregion
+}
