@@ -48,7 +48,7 @@ public class ButtonsBase : GameComponentBase, IButtons
 			foreach (tk2dSimpleButton btn in buttons)
 				btn.renderer.enabled = !MainSettings.disableKeys;
 
-			U.Insert<tk2dSimpleButton>(buttons.ToArray(), button, buttons.Count);
+			buttons = new List<tk2dSimpleButton>(U.Insert<tk2dSimpleButton>(buttons.ToArray(), button, buttons.Count));
 		}
 	}
 

@@ -131,12 +131,12 @@ public class Game : GameComponentBase, IGameComponent
                 d.IsHold = false;
             d.Close();
         }
-        this.ptc.HideHand();
         this.HandText.text = string.Empty;
         this.HandText.Commit();
         this.ShowHandText(false);
 
         this.ptc.Show();
+        this.ptc.HideHand();
         // This runs before bet is loaded from prefs, so the pay table first gets the previous
         // value; ChangeBet below sets it again.
         this.ptc.SetBet(this.bet);

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using ru.evrevex.logic;
 
 [AddComponentMenu("2D Toolkit/GUI/tk2dSimpleButton")]
 public class tk2dSimpleButton :GameComponentBase, IGameComponent

@@ -1,0 +1,11 @@
+/// <summary>
+/// Card suits; Spades and Hearts also hold the deck's two jokers, and suit 0 shows the second
+/// joker sprite.
+/// </summary>
+public enum Suits
+{
+    Spades,
+    Clubs,
+    Hearts,
+    Diamonds
+}
