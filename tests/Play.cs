@@ -70,14 +70,6 @@ static class Play
         Application.LoadLevel(1);
     }
 
-    public static void Click(Vector3 at)
-    {
-        Engine.PressMouse(at);
-        Engine.Frame(0.1f);
-        Engine.ReleaseMouse(at);
-        Engine.Frame(0.1f);
-    }
-
     /// <summary>
     /// Runs the example as its own program, with these lines as its input, and returns what it printed.
     /// </summary>

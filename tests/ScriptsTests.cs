@@ -15,14 +15,6 @@ public class ScriptsTests
         return g.GetComponent<T>();
     }
 
-    static void Key(KeyCode key)
-    {
-        Engine.PressKey(key);
-        Engine.Frame(0.1f);
-        Engine.ReleaseKey(key);
-        Engine.Frame(0.1f);
-    }
-
     [Fact]
     public void ButtonsBaseReportsItsButtonsAndSwitchesThemByName()
     {
@@ -34,10 +26,10 @@ public class ScriptsTests
         buttons.OnResult += (sender, args) => events.Add(args.EventName + " " + args[0] + " " + args[1]);
         Engine.Frame(0.1f);
 
-        Play.Click(a.transform.position);
+        Scene.Run("click A");
         buttons.EnableBtn(false, "B");
-        Play.Click(b.transform.position);
-        Assert.Equal(new[] { "on_button_click A 0.1", "on_button_click_disable B 0", "on_button_click_not_active B 0.1" }, events);
+        Scene.Run("click B");
+        Assert.Equal(new[] { "on_button_click A 0.02", "on_button_click_disable B 0", "on_button_click_not_active B 0.02" }, events);
 
         buttons.EnableButton(true, new[] { "A" });
         Assert.True(a.Enabled);
@@ -53,7 +45,7 @@ public class ScriptsTests
         Assert.False(a.renderer.enabled);
         Assert.False(b.renderer.enabled);
         Engine.Frame(0.1f);
-        Key(KeyCode.P);
+        Scene.Run("key P");
         Assert.Equal("on_button_click payout 0", events[3]);
         buttons.EnableBtn(false, "payout");
         Assert.False(buttons.buttons[2].Enabled);
@@ -90,12 +82,12 @@ public class ScriptsTests
         Engine.Frame(1f);
         Assert.Equal(4f, spinner.transform.eulerAngles.y - turned, 3);
 
-        Key(KeyCode.P);
+        Scene.Run("key P");
         Assert.Equal(2, clicks);
 
         GameObject wall = new GameObject("wall", typeof(BoxCollider));
         wall.transform.position = new Vector3(0, 0, -1);
-        Play.Click(Vector3.zero);
+        Scene.Run("click button");
         Assert.Equal(2, clicks);
         wall.transform.position = new Vector3(50, 0, -1);
 
@@ -112,7 +104,7 @@ public class ScriptsTests
 
         button.Enabled = false;
         Assert.Equal("off", button.GetComponent<tk2dSprite>().CurrentSpriteName);
-        Play.Click(Vector3.zero);
+        Scene.Run("click button");
         Assert.Equal(3, clicks);
         Assert.Equal(1, inactive);
         Assert.Equal(1, disabled);
