@@ -12,12 +12,13 @@ public static class Program
         string line;
         while (!Engine.QuitCalled && (line = Console.ReadLine()) != null)
         {
-            if (line.Trim().Length == 0)
+            string command = line.Trim();
+            if (command.Length == 0)
                 continue;
-            Console.WriteLine("> " + line.Trim());
+            Console.WriteLine("> " + command);
             try
             {
-                Scene.Run(line.Trim());
+                Scene.Run(command);
             }
             catch (Exception e) when (e is ArgumentException || e is FormatException)
             {
