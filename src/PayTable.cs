@@ -4,7 +4,7 @@ using System.Linq;
 
 public enum PokerHandJoB
 {
-    Jacks_or_Better = 0,
+    Jacks_or_Better = 1,
     Two_Pair,
     Three_of_a_Kind,
     Straight,
@@ -17,7 +17,7 @@ public enum PokerHandJoB
 
 public enum PokerHandDW
 {
-    Three_of_a_Kind = 0,
+    Three_of_a_Kind = 1,
     Straight,
     Flush,
     Full_House,
@@ -31,7 +31,7 @@ public enum PokerHandDW
 
 public enum PokerHandAF
 {
-    Jacks_or_Better = 0,
+    Jacks_or_Better = 1,
     Two_Pair,
     Three_of_a_Kind,
     Straight,
@@ -46,7 +46,7 @@ public enum PokerHandAF
 
 public enum PokerHandDB
 {
-    Jacks_or_Better,
+    Jacks_or_Better = 1,
     Two_Pair,
     Three_of_a_Kind,
     Straight,
@@ -61,7 +61,7 @@ public enum PokerHandDB
 
 public enum PokerHandJW
 {
-    Kings_or_Better = 0,
+    Kings_or_Better = 1,
     Two_Pair,
     Three_of_a_Kind,
     Straight,

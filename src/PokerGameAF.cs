@@ -30,7 +30,7 @@ public class PokerGameAF : IPokerGame
     /// <summary>
     /// Checks hands from highest to lowest enum value and returns the first that matches. A lower
     /// evaluator need not exclude stronger hands; for example, four aces also passes IsPair. If
-    /// nothing matches, the default pair's Key is value 0, Jacks_or_Better.
+    /// nothing matches, the default pair's Key is value 0, no hand.
     /// </summary>
     public Enum EvaluateHand(IEnumerable<PlayingCard> cards)
     {

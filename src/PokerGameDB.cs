@@ -28,7 +28,7 @@ public class PokerGameDB : IPokerGame
 
     /// <summary>
     /// Evaluators are tried from the highest enum value down, so Four_Aces is checked before
-    /// Four_2s_3s_4s. If none match, the result is value 0, Jacks_or_Better, from the default pair.
+    /// Four_2s_3s_4s. If none match, the result is value 0, no hand, from the default pair.
     /// </summary>
     public Enum EvaluateHand(IEnumerable<PlayingCard> cards)
     {

@@ -27,7 +27,7 @@ public class PokerGameDW : IPokerGame
 
     /// <summary>
     /// Scans from Natural_Royal_Flush down, so Four_Deuces is tested before Wild_Royal_Flush and
-    /// Five_of_a_Kind. If no evaluator matches, the default pair's Key, Three_of_a_Kind, comes
+    /// Five_of_a_Kind. If no evaluator matches, the default pair's Key, value 0 (no hand), comes
     /// back.
     /// </summary>
     public System.Enum EvaluateHand(IEnumerable<PlayingCard> cards)

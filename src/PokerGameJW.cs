@@ -28,7 +28,7 @@ public class PokerGameJW : IPokerGame
 
     /// <summary>
     /// Five_of_a_Kind outranks Wild_Royal_Flush here, unlike Deuces Wild, because ranking follows
-    /// this enum's declaration order. An unmatched hand yields value 0, Kings_or_Better, from the
+    /// this enum's declaration order. An unmatched hand yields value 0, no hand, from the
     /// default pair.
     /// </summary>
     public System.Enum EvaluateHand(IEnumerable<PlayingCard> cards)

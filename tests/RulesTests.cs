@@ -31,6 +31,12 @@ public class RulesTests
     [InlineData("JWP", "Xs Ah Kh Qh Jh", "Wild_Royal_Flush")]
     [InlineData("JWP", "Ah Kh Qh Jh Th", "Natural_Royal_Flush")]
     [InlineData("JWP", "Xs 8h 9d Jc Qh", "Straight")]
+    [InlineData("JoB", "Qh Qs 3c 5d 9h", "Jacks_or_Better")]
+    [InlineData("JoB", "Th Ts 3c 5d 9h", "0")]
+    [InlineData("DW", "2h 9s 9c 5d Kh", "Three_of_a_Kind")]
+    [InlineData("DW", "3h 9s 9c 5d Kh", "0")]
+    [InlineData("JWP", "Kh Ks 3c 5d 9h", "Kings_or_Better")]
+    [InlineData("JWP", "Qh Qs 3c 5d 9h", "0")]
     public void EachVariantNamesHandsByItsOwnRulesFromTheTopDown(string variant, string cards, string hand)
     {
         Play.StartGame(variant);
