@@ -95,13 +95,13 @@ public class PokerHandEvaluatorAF
 				cards2.Add(orderedByValues.First());
 			}
 
-			// Relies on NominalValue members for consecutive ranks being one apart; Ace is
-			// compared only by its enum position, so it counts at one end only.
+			// Relies on NominalValue members for consecutive ranks being one apart; the Ace, sorted
+			// last, also counts low after Two to Five.
 			return
 					cards2[0].Value + 1 == cards2[1].Value &&
 					cards2[1].Value + 1 == cards2[2].Value &&
 					cards2[2].Value + 1 == cards2[3].Value &&
-					cards2[3].Value + 1 == cards2[4].Value;
+					(cards2[3].Value + 1 == cards2[4].Value || cards2[3].Value == NominalValue.Five && cards2[4].Value == NominalValue.Ace);
 		}
 		return false;
 	}
@@ -134,8 +134,8 @@ public class PokerHandEvaluatorAF
 
 	public bool IsRoyalFlush(IEnumerable<PlayingCard> cards)
 	{
-		// Only a straight flush topped by Ace counts, e.g. Ten to Ace of one suit.
-		bool isValid = IsStraightFlush(cards) && cards.Max(card => card.Value) == NominalValue.Ace;
+		// Only the straight flush from Ten to Ace of one suit counts, not the one from Ace to Five.
+		bool isValid = IsStraightFlush(cards) && cards.Min(card => card.Value) == NominalValue.Ten;
 		return isValid;
 	}
 }

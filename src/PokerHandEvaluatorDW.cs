@@ -129,8 +129,9 @@ public class PokerHandEvaluatorDW {
                 for (int i = 0; i < foldMeComparable.Length - 1; i++) {
                     foldMeComparableDiff [i] = foldMeComparable [i + 1] - foldMeComparable [i];
                 }
-                // At most one gap is wider than one, and it may be at most wilds + 1 wide.
-                return foldMeComparableDiff.Max () <= CountWild (cards) + 1 && foldMeComparableDiff.Where (d => d > 1).Count () <= 1;
+                // The wilds fill every rank missing in the gaps; an ace also counts low below five.
+                return foldMeComparableDiff.Sum () - foldMeComparableDiff.Length <= CountWild (cards)
+                || foldMeComparable [foldMeComparable.Length - 1] == (int) NominalValue.Ace && foldMeComparable [foldMeComparable.Length - 2] <= (int) NominalValue.Five;
             }
         }
 

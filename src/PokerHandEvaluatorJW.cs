@@ -43,10 +43,11 @@ public class PokerHandEvaluatorJW {
 
     #region HAND_IDENTIFIERS
     /// <summary>
-    /// A pair pays only for a single qualifying high pair, and no triplet may be present.
+    /// A pair pays only for a single qualifying high pair, and no triplet may be present; one joker
+    /// pairs with a king or an ace.
     /// </summary>
     public bool IsPair (IEnumerable<PlayingCard> cards) {
-        return KingPairs (cards).Count () == 1 && !Triplets (cards).Any ();
+        return (KingPairs (cards).Count () == 1 || CountWild (cards) == 1 && GroupByNominalValueKingPairs (cards).Any (group => group.Key != NominalValue.Joker)) && !Triplets (cards).Any ();
     }
 
     /// <summary>
@@ -140,18 +141,20 @@ public class PokerHandEvaluatorJW {
                 for (int i = 0; i < foldMeComparable.Length - 1; i++) {
                     foldMeComparableDiff [i] = foldMeComparable [i + 1] - foldMeComparable [i];
                 }
-                // Allows a single gap no wider than jokers + 1; for example, 9,J,Q,K with one
-                // joker gives gaps 2,1,1.
-                return foldMeComparableDiff.Max () <= CountWild (cards) + 1 && foldMeComparableDiff.Where (d => d > 1).Count () <= 1;
+                // The jokers fill every rank missing in the gaps; for example, 9,J,Q,K with one
+                // joker gives gaps 2,1,1, one rank missing. An ace also counts low below five.
+                return foldMeComparableDiff.Sum () - foldMeComparableDiff.Length <= CountWild (cards)
+                || foldMeComparable [foldMeComparable.Length - 1] == (int) NominalValue.Ace && foldMeComparable [foldMeComparable.Length - 2] <= (int) NominalValue.Five;
             }
         }
 
-        // Without jokers, five distinct consecutive values are needed.
+        // Without jokers, five distinct consecutive values are needed; the ace also counts low
+        // after two to five.
         if (foldMe.Count == 5)
             return (int) foldMe [0].Value + 1 == (int) foldMe [1].Value 
             && (int) foldMe [1].Value + 1 == (int) foldMe [2].Value 
             && (int) foldMe [2].Value + 1 == (int) foldMe [3].Value 
-            && (int) foldMe [3].Value + 1 == (int) foldMe [4].Value;
+            && ((int) foldMe [3].Value + 1 == (int) foldMe [4].Value || foldMe [3].Value == NominalValue.Five && foldMe [4].Value == NominalValue.Ace);
 
         return false;
     }
@@ -181,10 +184,10 @@ public class PokerHandEvaluatorJW {
     }
 
     /// <summary>
-    /// A natural royal flush is a straight flush with an ace high and no jokers.
+    /// A natural royal flush is a straight flush from ten to ace with no jokers.
     /// </summary>
     public bool IsNaturalRoyalFlush (IEnumerable<PlayingCard> cards) {
-        if (this.IsStraightFlush (cards) && cards.Max (card => card.Value) == NominalValue.Ace && CountWild (cards) == 0)
+        if (this.IsStraightFlush (cards) && cards.Min (card => card.Value) == NominalValue.Ten && CountWild (cards) == 0)
             return true;
         else
             return false;

@@ -37,6 +37,15 @@ public class RulesTests
     [InlineData("DW", "3h 9s 9c 5d Kh", "0")]
     [InlineData("JWP", "Kh Ks 3c 5d 9h", "Kings_or_Better")]
     [InlineData("JWP", "Qh Qs 3c 5d 9h", "0")]
+    [InlineData("AF", "Th Ts 3c 5d 9h", "0")]
+    [InlineData("AF", "Ah 2h 3h 4h 5h", "Straight_Flush")]
+    [InlineData("DBP", "Ah 2h 3h 4h 5h", "Straight_Flush")]
+    [InlineData("JWP", "Ah 2h 3h 4h 5h", "Straight_Flush")]
+    [InlineData("JWP", "Xs Ah 2c 3d 5h", "Straight")]
+    [InlineData("DW", "2h Ah 3c 4d 5s", "Straight")]
+    [InlineData("DW", "2h 2s 5c 7d 9h", "Straight")]
+    [InlineData("JWP", "Xs Xh 5c 7d 9h", "Straight")]
+    [InlineData("JWP", "Xs Kh 3c 5d 9h", "Kings_or_Better")]
     public void EachVariantNamesHandsByItsOwnRulesFromTheTopDown(string variant, string cards, string hand)
     {
         Play.StartGame(variant);
