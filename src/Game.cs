@@ -288,12 +288,14 @@ public class Game : GameComponentBase, IGameComponent
     }
 
 	/// <summary>
-	/// Runs once per revealed card, so the text, sound and pay table highlight repeat for each
-	/// card.
+	/// Runs once per revealed card while holds are possible, so the text, sound and pay table
+	/// highlight repeat for each card; after the draw only the first reveal ends the hand.
 	/// </summary>
 	void HandleOnResultCard (object sender, LogicEventArgs args)
 	{
-        
+        // Later reveals would bring Draw back and ask for another ad while one is awaited.
+        if (!this.isDeal && !this.canAddCredits)
+            return;
         this.handString =  ((int)(object)this.pokerHand > 0) ? this.pokerHand.ToString().Replace("_", " ") : string.Empty;
         this.blinkTimer = 0;
 

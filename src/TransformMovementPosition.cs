@@ -46,7 +46,7 @@ public class TransformMovementPosition : GameComponentBase, IGameComponent
 	/// <summary>
 	/// Raised once with this component when a move reaches its finish.
 	/// </summary>
-	public System.Action<object> OnResult;
+	public override event DLogicEvent OnResult;
 
 	public TypeLaw typeLawDisplacement;
 
@@ -154,7 +154,7 @@ public class TransformMovementPosition : GameComponentBase, IGameComponent
 		IsMoving = false;
 		// Snaps to the exact finish, whatever the last step reached.
 		transform.position = positionFinish;
-		if(OnResult != null) OnResult(this);
+		if(OnResult != null) OnResult(this, new LogicEventArgs());
 	}
 
 	// Итерация движения

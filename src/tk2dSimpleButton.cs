@@ -109,9 +109,6 @@ public class tk2dSimpleButton :GameComponentBase, IGameComponent
                 viewCamera = Camera.main;
         }
 
-        // This overwrites whatever the search above found or the inspector set, so the button
-        // always raycasts from Camera.main.
-        viewCamera = Camera.main;
         sprite = (tk2dBaseSprite)GetComponent<tk2dBaseSprite>();
         
         RefreshSpriteId();

@@ -21,10 +21,10 @@ public class tk2dSimpleButtonWithText : tk2dSimpleButton
     public override void Enable()
     {
         base.Enable();
-        // With SaveColor set, re-enabling leaves the label's colour as it was instead of forcing
-        // opaque white.
-        if (textOnButton != null && !SaveColor)
-            textOnButton.color = new Color(1, 1, 1, 1);
+        // With SaveColor set, re-enabling keeps the label's colour and only makes it opaque again
+        // instead of forcing opaque white.
+        if (textOnButton != null)
+            textOnButton.color = SaveColor ? new Color(textOnButton.color.r, textOnButton.color.g, textOnButton.color.b, 1) : new Color(1, 1, 1, 1);
     }
 
     /// <summary>

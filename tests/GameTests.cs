@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -139,6 +140,8 @@ public class GameTests
     [Fact]
     public void AtZeroCreditsAnAdIsShownAndRefillsThem()
     {
+        Func<int> adHandlers = () => (typeof(AdMobAndroidManager).GetField("interstitialReceivedAdEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null) as Delegate)?.GetInvocationList().Length ?? 0;
+        int before = adHandlers();
         Play.StartGame("JoB", 5, 5);
         for (int round = 0; round < 100 && Play.Text("HandText") != "Please wait"; round++)
         {
@@ -146,6 +149,7 @@ public class GameTests
             Scene.Run("click Deal");
         }
         Assert.Equal("Please wait", Play.Text("HandText"));
+        Assert.Equal(before + 1, adHandlers());
         Assert.NotNull(UnityEngine.Object.FindObjectOfType<AdMobAndroidManager>());
         Assert.Equal("100", Play.Text("CreditsAmountText"));
         Assert.Equal(100, PlayerPrefs.GetInt("credits", 0));

@@ -111,6 +111,20 @@ public class ScriptsTests
     }
 
     [Fact]
+    public void SimpleButtonCastsFromTheCameraAboveIt()
+    {
+        Play.EmptyLevel();
+        GameObject view = new GameObject("view", typeof(Camera));
+        view.transform.position = new Vector3(0, 0, -30);
+        tk2dSimpleButton button = Make<tk2dSimpleButton>("button", 0, -20);
+        button.transform.parent = view.transform;
+        int clicks = 0;
+        button.OnClickEnable += (sender, e) => clicks++;
+        Scene.Run("click button");
+        Assert.Equal(1, clicks);
+    }
+
+    [Fact]
     public void ButtonWithTextDimsItsLabelWhenDisabledAndShiftsItWhilePressed()
     {
         Play.EmptyLevel();
@@ -132,6 +146,13 @@ public class ScriptsTests
         Assert.Equal(0.7f, button.textOnButton.color.a, 3);
         button.Enabled = true;
         Assert.Equal(1f, button.textOnButton.color.a, 3);
+
+        button.SaveColor = true;
+        button.textOnButton.color = new Color(1, 0, 0);
+        button.Enabled = false;
+        button.Enabled = true;
+        Assert.Equal(1f, button.textOnButton.color.a, 3);
+        Assert.Equal(0f, button.textOnButton.color.g);
     }
 
     [Theory]
@@ -146,7 +167,7 @@ public class ScriptsTests
         Play.EmptyLevel();
         TransformMovementPosition mover = Make<TransformMovementPosition>("mover", 0);
         int finished = 0;
-        mover.OnResult += sender => finished++;
+        ((IGameComponent)mover).OnResult += (sender, args) => finished++;
         mover.typeLawDisplacement = law;
         mover.Move(new Vector3(4, 0, 0), 1f);
         Engine.Frame(0.25f);
