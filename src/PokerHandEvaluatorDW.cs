@@ -164,6 +164,8 @@ public class PokerHandEvaluatorDW {
                 isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 27 && (int) nonWild.Min (v => v.Value) >= 8;
             else if (CountWild (cards) == 3)
                 isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 17 && (int) nonWild.Min (v => v.Value) >= 8;
+            else if (CountWild (cards) == 4)
+                isWildRoyalFlush &= (int) nonWild.Min (v => v.Value) >= 8;
         }
 
         return isWildRoyalFlush;
