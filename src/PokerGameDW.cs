@@ -18,7 +18,7 @@ public class PokerGameDW : IPokerGame
             {PokerHandDW.Full_House, _evaluator.IsFullHouse},
             {PokerHandDW.Four_of_a_Kind, _evaluator.IsFourOfKind},
             {PokerHandDW.Straight_Flush, _evaluator.IsStraightFlush},
-            {PokerHandDW.Five_of_a_Kind, _evaluator.IsFifeOfKind},
+            {PokerHandDW.Five_of_a_Kind, _evaluator.IsFiveOfKind},
             {PokerHandDW.Wild_Royal_Flush, _evaluator.IsWildRoyalFlush},
             {PokerHandDW.Four_Deuces, _evaluator.IsFourDeuces},
             {PokerHandDW.Natural_Royal_Flush, _evaluator.IsNaturalRoyalFlush}

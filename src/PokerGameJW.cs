@@ -21,7 +21,7 @@ public class PokerGameJW : IPokerGame
             {PokerHandJW.Four_of_a_Kind, _evaluator.IsFourOfKind},
             {PokerHandJW.Straight_Flush, _evaluator.IsStraightFlush},
             {PokerHandJW.Wild_Royal_Flush, _evaluator.IsWildRoyalFlush},
-            {PokerHandJW.Five_of_a_Kind, _evaluator.IsFifeOfKind},
+            {PokerHandJW.Five_of_a_Kind, _evaluator.IsFiveOfKind},
             {PokerHandJW.Natural_Royal_Flush, _evaluator.IsNaturalRoyalFlush}
         };
     }

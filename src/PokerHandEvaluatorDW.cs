@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 /// <summary>
-/// Support wild card 2 (Deces Wild)
+/// Support wild card 2 (Deuces Wild)
 /// </summary>
 public class PokerHandEvaluatorDW {
 
@@ -72,7 +72,7 @@ public class PokerHandEvaluatorDW {
     /// <summary>
     /// Five of a kind needs at least one wild; without one this always returns false.
     /// </summary>
-    public bool IsFifeOfKind (IEnumerable<PlayingCard> cards) {
+    public bool IsFiveOfKind (IEnumerable<PlayingCard> cards) {
         if (CountWild (cards) > 0) {
             if (CountWild (cards) == 1)
                 return GroupByNominalValue (cards).Any (group => group.Count () >= 4);

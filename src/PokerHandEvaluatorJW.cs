@@ -90,7 +90,7 @@ public class PokerHandEvaluatorJW {
     /// <summary>
     /// Without a joker this always returns false.
     /// </summary>
-    public bool IsFifeOfKind (IEnumerable<PlayingCard> cards) {
+    public bool IsFiveOfKind (IEnumerable<PlayingCard> cards) {
         if (CountWild (cards) > 0) {
             if (CountWild (cards) == 1)
                 return GroupByNominalValue (cards).Any (group => group.Count () >= 4);
