@@ -9,7 +9,7 @@ public static class CardGenerator
     /// </summary>
     public static PlayingCard[] GetCards(Deck d, int num, GameType game)
     {
-    	PlayingCard[] rr = new PlayingCard[num];
+    	PlayingCard[] cards = new PlayingCard[num];
        
         for (int k = 0; k < num; k++)
         {
@@ -23,8 +23,8 @@ public static class CardGenerator
                 continue;
             }
             pc.IsDrawn = true;
-             rr[k] = pc;
+             cards[k] = pc;
         }
-        return rr;
+        return cards;
     }
 }

@@ -352,8 +352,8 @@ public class Game : GameComponentBase, IGameComponent
         // Holds are only allowed after the first deal and before the draw.
         if (!this.isDeal || this.isStart)
             return;
-        CardObj ss = ((tk2dSimpleButton)sender).gameObject.GetComponent<CardObj>();
-        ss.IsHold = !ss.IsHold;
+        CardObj card = ((tk2dSimpleButton)sender).gameObject.GetComponent<CardObj>();
+        card.IsHold = !card.IsHold;
     }
 
     void HandleOnClickDraw(object sender, EventArgs e)

@@ -58,15 +58,15 @@ public class PokerHandEvaluatorDB
     {
         // Fives to Kings; together with the 2s-to-4s and Aces checks this covers every four of a
         // kind, and only one of them can match a five-card hand.
-        return GroupByNominalValue(cards).Any(group => @group.Count() >= 4 && group.Key >= NominalValue.Five && group.Key <= NominalValue.King);
+        return GroupByNominalValue(cards).Any(group => group.Count() >= 4 && group.Key >= NominalValue.Five && group.Key <= NominalValue.King);
     }
     public bool IsFour2sTo4s(IEnumerable<PlayingCard> cards)
     {
-        return GroupByNominalValue(cards).Any(group => @group.Count() >= 4 && group.Key >= NominalValue.Two && group.Key <= NominalValue.Four);
+        return GroupByNominalValue(cards).Any(group => group.Count() >= 4 && group.Key >= NominalValue.Two && group.Key <= NominalValue.Four);
     }
     public bool IsFourAces(IEnumerable<PlayingCard> cards)
     {
-        return GroupByNominalValue(cards).Any(group => @group.Count() >= 4 && group.Key == NominalValue.Ace);
+        return GroupByNominalValue(cards).Any(group => group.Count() >= 4 && group.Key == NominalValue.Ace);
     }
 
     public bool IsFlush(IEnumerable<PlayingCard> cards)
@@ -87,20 +87,20 @@ public class PokerHandEvaluatorDB
 		// Five distinct values are needed; any repeated value already rules out a straight.
 		if (orderedByValue.Count() == 5)
 		{
-			List<PlayingCard> cards2 = new List<PlayingCard>();
+			List<PlayingCard> distinctCards = new List<PlayingCard>();
 
-			foreach (var orderedByValues in orderedByValue)
+			foreach (var group in orderedByValue)
 			{
-				cards2.Add(orderedByValues.First());
+				distinctCards.Add(group.First());
 			}
 
 			// Relies on NominalValue members for consecutive ranks being one apart; the Ace, sorted
 			// last, also counts low after Two to Five.
 			return
-					cards2[0].Value + 1 == cards2[1].Value &&
-					cards2[1].Value + 1 == cards2[2].Value &&
-					cards2[2].Value + 1 == cards2[3].Value &&
-					(cards2[3].Value + 1 == cards2[4].Value || cards2[3].Value == NominalValue.Five && cards2[4].Value == NominalValue.Ace);
+					distinctCards[0].Value + 1 == distinctCards[1].Value &&
+					distinctCards[1].Value + 1 == distinctCards[2].Value &&
+					distinctCards[2].Value + 1 == distinctCards[3].Value &&
+					(distinctCards[3].Value + 1 == distinctCards[4].Value || distinctCards[3].Value == NominalValue.Five && distinctCards[4].Value == NominalValue.Ace);
 		}
 		return false;
 	}
@@ -110,18 +110,18 @@ public class PokerHandEvaluatorDB
 		var orderedByValue = distinctValues.OrderBy(group => group.Key);
 		if (orderedByValue.Count() == 5)
 		{
-			List<PlayingCard> cards2 = new List<PlayingCard>();
+			List<PlayingCard> distinctCards = new List<PlayingCard>();
 
-			foreach (var orderedByValues in orderedByValue)
+			foreach (var group in orderedByValue)
 			{
-				cards2.Add(orderedByValues.First());
+				distinctCards.Add(group.First());
 			}
 
 			return
-					cards2[0].Value + 1 == cards2[1].Value &&
-					cards2[1].Value + 1 == cards2[2].Value &&
-					cards2[2].Value + 1 == cards2[3].Value &&
-					cards2[3].Value + 1 == cards2[4].Value;
+					distinctCards[0].Value + 1 == distinctCards[1].Value &&
+					distinctCards[1].Value + 1 == distinctCards[2].Value &&
+					distinctCards[2].Value + 1 == distinctCards[3].Value &&
+					distinctCards[3].Value + 1 == distinctCards[4].Value;
 		}
 		return false;
 	}

@@ -105,9 +105,9 @@ public class PokerHandEvaluatorDW {
     public bool IsStraight (IEnumerable<PlayingCard> cards) {
         IEnumerable<IGrouping<NominalValue, PlayingCard>> groupByNominalValueSorted = GroupByNominalValue (cards);
         var orderedEnumerable = groupByNominalValueSorted.OrderBy (group => (int) group.Key);
-        List<PlayingCard> foldMe = new List<PlayingCard> ();
+        List<PlayingCard> distinctCards = new List<PlayingCard> ();
         foreach (IGrouping<NominalValue, PlayingCard> grouping in orderedEnumerable) {
-            foldMe.Add (grouping.First ());
+            distinctCards.Add (grouping.First ());
         }
 
         // Needs 5 - wilds distinct natural values; a duplicate value means fewer groups and no
@@ -118,29 +118,29 @@ public class PokerHandEvaluatorDW {
             else if (CountWild (cards) == 4)
                 return true;
             else {
-                int[] foldMeComparable = new int[foldMe.Count];
-                for (int i = 0; i < foldMe.Count; i++) {
-                    foldMeComparable [i] = (int) foldMe [i].Value;
+                int[] values = new int[distinctCards.Count];
+                for (int i = 0; i < distinctCards.Count; i++) {
+                    values [i] = (int) distinctCards [i].Value;
                 }
-                System.Array.Sort (foldMeComparable);
+                System.Array.Sort (values);
                 // The gaps between sorted distinct values must be filled by wilds. For example,
                 // 5,6,8 with two wilds gives gaps 1 and 2, so the straight holds.
-                int[] foldMeComparableDiff = new int[foldMeComparable.Length - 1];
-                for (int i = 0; i < foldMeComparable.Length - 1; i++) {
-                    foldMeComparableDiff [i] = foldMeComparable [i + 1] - foldMeComparable [i];
+                int[] gaps = new int[values.Length - 1];
+                for (int i = 0; i < values.Length - 1; i++) {
+                    gaps [i] = values [i + 1] - values [i];
                 }
                 // The wilds fill every rank missing in the gaps; an ace also counts low below five.
-                return foldMeComparableDiff.Sum () - foldMeComparableDiff.Length <= CountWild (cards)
-                || foldMeComparable [foldMeComparable.Length - 1] == (int) NominalValue.Ace && foldMeComparable [foldMeComparable.Length - 2] <= (int) NominalValue.Five;
+                return gaps.Sum () - gaps.Length <= CountWild (cards)
+                || values [values.Length - 1] == (int) NominalValue.Ace && values [values.Length - 2] <= (int) NominalValue.Five;
             }
         }
 
         // A natural straight needs five distinct values, each one above the last, in sorted order.
-        if (foldMe.Count == 5)
-            return (int) foldMe [0].Value + 1 == (int) foldMe [1].Value
-            && (int) foldMe [1].Value + 1 == (int) foldMe [2].Value
-            && (int) foldMe [2].Value + 1 == (int) foldMe [3].Value
-            && (int) foldMe [3].Value + 1 == (int) foldMe [4].Value;
+        if (distinctCards.Count == 5)
+            return (int) distinctCards [0].Value + 1 == (int) distinctCards [1].Value
+            && (int) distinctCards [1].Value + 1 == (int) distinctCards [2].Value
+            && (int) distinctCards [2].Value + 1 == (int) distinctCards [3].Value
+            && (int) distinctCards [3].Value + 1 == (int) distinctCards [4].Value;
 
         return false;
     }

@@ -117,9 +117,9 @@ public class PokerHandEvaluatorJW {
     public bool IsStraight (IEnumerable<PlayingCard> cards) {
         IEnumerable<IGrouping<NominalValue, PlayingCard>> groupByNominalValueSorted = GroupByNominalValue (cards);
         var orderedEnumerable = groupByNominalValueSorted.OrderBy (group => (int) group.Key);
-        List<PlayingCard> foldMe = new List<PlayingCard> ();
+        List<PlayingCard> distinctCards = new List<PlayingCard> ();
         foreach (IGrouping<NominalValue, PlayingCard> grouping in orderedEnumerable) {
-            foldMe.Add (grouping.First ());
+            distinctCards.Add (grouping.First ());
         }
 
         // Needs 5 - jokers distinct natural values; with four jokers any single card makes a
@@ -130,31 +130,31 @@ public class PokerHandEvaluatorJW {
             else if (CountWild (cards) == 4)
                 return true;
             else {
-                int[] foldMeComparable = new int[foldMe.Count];
-                for (int i = 0; i < foldMe.Count; i++) {
-                    foldMeComparable [i] = (int) foldMe [i].Value;
+                int[] values = new int[distinctCards.Count];
+                for (int i = 0; i < distinctCards.Count; i++) {
+                    values [i] = (int) distinctCards [i].Value;
                 }
-                System.Array.Sort (foldMeComparable);
+                System.Array.Sort (values);
                 // Sorted gaps between distinct values; gaps wider than one must be covered by
                 // jokers.
-                int[] foldMeComparableDiff = new int[foldMeComparable.Length - 1];
-                for (int i = 0; i < foldMeComparable.Length - 1; i++) {
-                    foldMeComparableDiff [i] = foldMeComparable [i + 1] - foldMeComparable [i];
+                int[] gaps = new int[values.Length - 1];
+                for (int i = 0; i < values.Length - 1; i++) {
+                    gaps [i] = values [i + 1] - values [i];
                 }
                 // The jokers fill every rank missing in the gaps; for example, 9,J,Q,K with one
                 // joker gives gaps 2,1,1, one rank missing. An ace also counts low below five.
-                return foldMeComparableDiff.Sum () - foldMeComparableDiff.Length <= CountWild (cards)
-                || foldMeComparable [foldMeComparable.Length - 1] == (int) NominalValue.Ace && foldMeComparable [foldMeComparable.Length - 2] <= (int) NominalValue.Five;
+                return gaps.Sum () - gaps.Length <= CountWild (cards)
+                || values [values.Length - 1] == (int) NominalValue.Ace && values [values.Length - 2] <= (int) NominalValue.Five;
             }
         }
 
         // Without jokers, five distinct consecutive values are needed; the ace also counts low
         // after two to five.
-        if (foldMe.Count == 5)
-            return (int) foldMe [0].Value + 1 == (int) foldMe [1].Value 
-            && (int) foldMe [1].Value + 1 == (int) foldMe [2].Value 
-            && (int) foldMe [2].Value + 1 == (int) foldMe [3].Value 
-            && ((int) foldMe [3].Value + 1 == (int) foldMe [4].Value || foldMe [3].Value == NominalValue.Five && foldMe [4].Value == NominalValue.Ace);
+        if (distinctCards.Count == 5)
+            return (int) distinctCards [0].Value + 1 == (int) distinctCards [1].Value 
+            && (int) distinctCards [1].Value + 1 == (int) distinctCards [2].Value 
+            && (int) distinctCards [2].Value + 1 == (int) distinctCards [3].Value 
+            && ((int) distinctCards [3].Value + 1 == (int) distinctCards [4].Value || distinctCards [3].Value == NominalValue.Five && distinctCards [4].Value == NominalValue.Ace);
 
         return false;
     }
