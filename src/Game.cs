@@ -199,8 +199,7 @@ public class Game : GameComponentBase, IGameComponent
 
         CardObj[] cards = this.cardsObj.Where(card => !card.IsHold).ToArray();
 
-        int cn = cards.Length;
-        PlayingCard[] cs = CardGenerator.GetCards(deck, cn, this.game);
+        PlayingCard[] cs = CardGenerator.GetCards(deck, cards.Length, this.game);
 
         for (int k = 0; k < cards.Length; k++) {
             cards[k].SetCard(cs[k]);

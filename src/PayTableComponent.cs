@@ -50,8 +50,7 @@ public class PayTableComponent : GameComponentBase
     /// </summary>
     public void SetHand(Enum hand, Type type)
     {
-        var val = 0;
-        val = Convert.ToInt32(hand) - 1;
+        var val = Convert.ToInt32(hand) - 1;
 
         if (val >= 0)
         {

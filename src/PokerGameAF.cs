@@ -34,6 +34,6 @@ public class PokerGameAF : IPokerGame
     /// </summary>
     public Enum EvaluateHand(IEnumerable<PlayingCard> cards)
     {
-        return _hands.OrderByDescending(hand => (int) hand.Key).FirstOrDefault(hand => hand.Value(cards)).Key;
+        return _hands.OrderByDescending(hand => hand.Key).FirstOrDefault(hand => hand.Value(cards)).Key;
     }
 }

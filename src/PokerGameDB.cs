@@ -32,6 +32,6 @@ public class PokerGameDB : IPokerGame
     /// </summary>
     public Enum EvaluateHand(IEnumerable<PlayingCard> cards)
     {
-        return _hands.OrderByDescending(hand => (int) hand.Key).FirstOrDefault(hand => hand.Value(cards)).Key;
+        return _hands.OrderByDescending(hand => hand.Key).FirstOrDefault(hand => hand.Value(cards)).Key;
     }
 }

@@ -33,6 +33,6 @@ public class PokerGameJW : IPokerGame
     /// </summary>
     public System.Enum EvaluateHand(IEnumerable<PlayingCard> cards)
     {
-        return _hands.OrderByDescending(hand => (int)hand.Key).FirstOrDefault(hand => hand.Value(cards)).Key;
+        return _hands.OrderByDescending(hand => hand.Key).FirstOrDefault(hand => hand.Value(cards)).Key;
     }
 }

@@ -31,6 +31,6 @@ public class PokerGameJoB : IPokerGame
         // Ranks are tried highest first, so a full house is never reported as three of a kind; if
         // nothing matches, FirstOrDefault yields a default pair whose Key is the enum's zero
         // value.
-        return _hands.OrderByDescending(hand => (int)hand.Key).FirstOrDefault(hand => hand.Value(cards)).Key;
+        return _hands.OrderByDescending(hand => hand.Key).FirstOrDefault(hand => hand.Value(cards)).Key;
     }
 }

@@ -135,7 +135,6 @@ public class PokerHandEvaluatorAF
 	public bool IsRoyalFlush(IEnumerable<PlayingCard> cards)
 	{
 		// Only the straight flush from Ten to Ace of one suit counts, not the one from Ace to Five.
-		bool isValid = IsStraightFlush(cards) && cards.Min(card => card.Value) == NominalValue.Ten;
-		return isValid;
+		return IsStraightFlush(cards) && cards.Min(card => card.Value) == NominalValue.Ten;
 	}
 }

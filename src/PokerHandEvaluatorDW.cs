@@ -104,7 +104,7 @@ public class PokerHandEvaluatorDW {
 
     public bool IsStraight (IEnumerable<PlayingCard> cards) {
         IEnumerable<IGrouping<NominalValue, PlayingCard>> groupByNominalValueSorted = GroupByNominalValue (cards);
-        var orderedEnumerable = groupByNominalValueSorted.OrderBy (group => (int) group.Key);
+        var orderedEnumerable = groupByNominalValueSorted.OrderBy (group => group.Key);
         List<PlayingCard> distinctCards = new List<PlayingCard> ();
         foreach (IGrouping<NominalValue, PlayingCard> grouping in orderedEnumerable) {
             distinctCards.Add (grouping.First ());
@@ -137,10 +137,10 @@ public class PokerHandEvaluatorDW {
 
         // A natural straight needs five distinct values, each one above the last, in sorted order.
         if (distinctCards.Count == 5)
-            return (int) distinctCards [0].Value + 1 == (int) distinctCards [1].Value
-            && (int) distinctCards [1].Value + 1 == (int) distinctCards [2].Value
-            && (int) distinctCards [2].Value + 1 == (int) distinctCards [3].Value
-            && (int) distinctCards [3].Value + 1 == (int) distinctCards [4].Value;
+            return distinctCards [0].Value + 1 == distinctCards [1].Value
+            && distinctCards [1].Value + 1 == distinctCards [2].Value
+            && distinctCards [2].Value + 1 == distinctCards [3].Value
+            && distinctCards [3].Value + 1 == distinctCards [4].Value;
 
         return false;
     }

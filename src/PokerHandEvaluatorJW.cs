@@ -116,7 +116,7 @@ public class PokerHandEvaluatorJW {
 
     public bool IsStraight (IEnumerable<PlayingCard> cards) {
         IEnumerable<IGrouping<NominalValue, PlayingCard>> groupByNominalValueSorted = GroupByNominalValue (cards);
-        var orderedEnumerable = groupByNominalValueSorted.OrderBy (group => (int) group.Key);
+        var orderedEnumerable = groupByNominalValueSorted.OrderBy (group => group.Key);
         List<PlayingCard> distinctCards = new List<PlayingCard> ();
         foreach (IGrouping<NominalValue, PlayingCard> grouping in orderedEnumerable) {
             distinctCards.Add (grouping.First ());
@@ -151,10 +151,10 @@ public class PokerHandEvaluatorJW {
         // Without jokers, five distinct consecutive values are needed; the ace also counts low
         // after two to five.
         if (distinctCards.Count == 5)
-            return (int) distinctCards [0].Value + 1 == (int) distinctCards [1].Value 
-            && (int) distinctCards [1].Value + 1 == (int) distinctCards [2].Value 
-            && (int) distinctCards [2].Value + 1 == (int) distinctCards [3].Value 
-            && ((int) distinctCards [3].Value + 1 == (int) distinctCards [4].Value || distinctCards [3].Value == NominalValue.Five && distinctCards [4].Value == NominalValue.Ace);
+            return distinctCards [0].Value + 1 == distinctCards [1].Value 
+            && distinctCards [1].Value + 1 == distinctCards [2].Value 
+            && distinctCards [2].Value + 1 == distinctCards [3].Value 
+            && (distinctCards [3].Value + 1 == distinctCards [4].Value || distinctCards [3].Value == NominalValue.Five && distinctCards [4].Value == NominalValue.Ace);
 
         return false;
     }

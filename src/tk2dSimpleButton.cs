@@ -109,7 +109,7 @@ public class tk2dSimpleButton :GameComponentBase, IGameComponent
                 viewCamera = Camera.main;
         }
 
-        sprite = (tk2dBaseSprite)GetComponent<tk2dBaseSprite>();
+        sprite = GetComponent<tk2dBaseSprite>();
         
         RefreshSpriteId();
         RefreshButton();
@@ -119,7 +119,7 @@ public class tk2dSimpleButton :GameComponentBase, IGameComponent
         // of 0.2.
         if (this.collider == null)
         {
-            BoxCollider boxCollider = (BoxCollider)gameObject.AddComponent<BoxCollider>();
+            BoxCollider boxCollider = gameObject.AddComponent<BoxCollider>();
             Vector3 size = boxCollider.size;
             size.z = 0.2f;
             boxCollider.size = size;
