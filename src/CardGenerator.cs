@@ -13,8 +13,8 @@ public static class CardGenerator
        
         for (int k = 0; k < num; k++)
         {
-            // The range 0..53 covers all 54 deck slots.
-            PlayingCard pc = d.Cards[UnityEngine.Random.Range(0, 54)];
+            // The range covers every deck slot.
+            PlayingCard pc = d.Cards[UnityEngine.Random.Range(0, d.Cards.Length)];
             if (pc.IsDrawn || (pc.Value == NominalValue.Joker && game != GameType.JokerWildPoker))
             {
                 // Retrying the same slot means the loop never ends if fewer than num eligible

@@ -50,8 +50,8 @@ public class CardObj : GameComponentBase, IGameComponent
         thisCard = card;
         if (thisCard.Value != NominalValue.Joker)
         {
-            // Values from 9 up use text in val; lower values use the suit sprite in valN.
-            if ((int)thisCard.Value >= 9)
+            // Jacks and above use text in val; lower values use the suit sprite in valN.
+            if (thisCard.Value >= NominalValue.Jack)
             {
                 val.text = PayTable.NominalText[thisCard.Value];
                 val.Commit();
@@ -102,13 +102,13 @@ public class CardObj : GameComponentBase, IGameComponent
             sender.AnimationCompleted = null;
             if (thisCard.Value != NominalValue.Joker) {
                 this.GetComponent<tk2dSprite>().SetSprite(spr + thisCard.Suit.ToString().ToLower());
-                this.val.renderer.enabled = (int)thisCard.Value >= 9;
-                this.valN.renderer.enabled = (int)thisCard.Value < 9;
+                this.val.renderer.enabled = thisCard.Value >= NominalValue.Jack;
+                this.valN.renderer.enabled = thisCard.Value < NominalValue.Jack;
                 this.valR.renderer.enabled = true;
                 this.valL.renderer.enabled = true;
             } else {
-                // Suit value 0 picks the alternate joker sprite.
-                this.GetComponent<tk2dSprite>().SetSprite((int)thisCard.Suit == 0 ? "joker2" : "joker");
+                // The spades joker picks the alternate joker sprite.
+                this.GetComponent<tk2dSprite>().SetSprite(thisCard.Suit == Suits.Spades ? "joker2" : "joker");
             }
             // Game listens here to show the hand; each opened card raises it once.
             OnResult(this, new LogicEventArgs());

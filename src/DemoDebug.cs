@@ -7,7 +7,7 @@ using ru.evrevex.logic;
 /// </summary>
 public class DemoDebug
 {
-	// Debug massiv
+	// Debug array
 	public static string DebugArray(string[][] resultArray)
 	{
 		// Every element is followed by ", ", including the last, and each row ends with a line

@@ -174,7 +174,7 @@ public class Game : GameComponentBase, IGameComponent
         PlayerPrefs.Save();
         this.ChangeCredits(this.credits);
 
-        PlayingCard[] cards = CardGenerator.GetCards(this.deck, 5, this.game);
+        PlayingCard[] cards = CardGenerator.GetCards(this.deck, this.cardsObj.Length, this.game);
 
 
          
@@ -205,7 +205,7 @@ public class Game : GameComponentBase, IGameComponent
             cards[k].SetCard(cs[k]);
         }
 
-        cs = new PlayingCard[5];
+        cs = new PlayingCard[this.cardsObj.Length];
         for (int k = 0; k < cs.Length; k++) {
             cs[k] = this.cardsObj[k].ThisCard;
         }
@@ -414,7 +414,7 @@ public class Game : GameComponentBase, IGameComponent
                 return k;
         }
         // An unknown bet is treated as the last slot, so the next step wraps to 1.
-        return 4;
+        return this.bets.Length - 1;
     }
 
     void ChangeBet(int bet, bool isMute = false) {

@@ -159,13 +159,13 @@ public class PokerHandEvaluatorDW {
             // The sum and minimum keep the natural cards within ten through ace. Assuming those
             // ranks are 8 to 12, the sum of any four distinct values must reach at least 38.
             if (CountWild (cards) == 1)
-                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 38 && (int) nonWild.Min (v => v.Value) >= 8;
+                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 38 && nonWild.Min (v => v.Value) >= NominalValue.Ten;
             else if (CountWild (cards) == 2)
-                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 27 && (int) nonWild.Min (v => v.Value) >= 8;
+                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 27 && nonWild.Min (v => v.Value) >= NominalValue.Ten;
             else if (CountWild (cards) == 3)
-                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 17 && (int) nonWild.Min (v => v.Value) >= 8;
+                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 17 && nonWild.Min (v => v.Value) >= NominalValue.Ten;
             else if (CountWild (cards) == 4)
-                isWildRoyalFlush &= (int) nonWild.Min (v => v.Value) >= 8;
+                isWildRoyalFlush &= nonWild.Min (v => v.Value) >= NominalValue.Ten;
         }
 
         return isWildRoyalFlush;

@@ -175,9 +175,9 @@ public class PokerHandEvaluatorJW {
             IEnumerable<PlayingCard> nonWild = cards.Where (card => card.Value != NominalValue.Joker);
 
             if (CountWild (cards) == 1)
-                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 38 && (int) nonWild.Min (v => v.Value) >= 8;
+                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 38 && nonWild.Min (v => v.Value) >= NominalValue.Ten;
             else if (CountWild (cards) == 2)
-                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 27 && (int) nonWild.Min (v => v.Value) >= 8;
+                isWildRoyalFlush &= nonWild.Sum (v => (int) v.Value) >= 27 && nonWild.Min (v => v.Value) >= NominalValue.Ten;
         }
 
         return isWildRoyalFlush;

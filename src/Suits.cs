@@ -1,5 +1,5 @@
 /// <summary>
-/// Card suits; Spades and Hearts also hold the deck's two jokers, and suit 0 shows the second
+/// Card suits; Spades and Hearts also hold the deck's two jokers, and Spades shows the second
 /// joker sprite.
 /// </summary>
 public enum Suits
